@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BusterInfo {
+	public string name;
+	public string title;
+	public string description;
+	public Sprite iconSprite;
+	public PriceType priceType;
+	public int price;
+	public bool isOpen;
+	public BaseBuster prefab;
+	public float reloadingTime;
+}
