@@ -35,7 +35,7 @@ namespace UnityEngine {
 			}
 		}
 
-		// The objects of the frame's start, each checked as it is reached.
+		// The enabled behaviours of the objects there at the pass's start, each object checked as it is reached.
 		static IEnumerable<MonoBehaviour> Live() {
 			return GameObject.all.ToArray().Where(go => go.activeInHierarchy)
 				.SelectMany(go => go.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled);

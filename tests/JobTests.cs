@@ -207,8 +207,8 @@ public class JobTests {
 	[Fact]
 	public void WeaponCellBuysThenEquips() {
 		Scene s = Scene.Build ();
-		s.helmetCell.RefreshData (s.helmets [1]);
 		CoinsManager.instance.countCoins = 500;
+		s.helmetCell.RefreshData (s.helmets [1]);
 		s.weaponCell.RefreshData (s.weapons [1]);
 		Assert.Equal ("Axe", s.weaponCell.textTitle.text);
 		Assert.Equal ("Heavy", s.weaponCell.textDescription.text);
