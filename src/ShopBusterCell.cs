@@ -57,8 +57,7 @@ public class ShopBusterCell : MonoBehaviour {
 		goEquiped.SetActive (false);
 		goNotMoney.SetActive (false);
 		goLocked.SetActive (false);
-		// The equipped check compares against selectedHelmet, not a buster selection.
-		if (SkinsManager.instance.selectedHelmet == info.name) {
+		if (SkinsManager.instance.selectedBuster == info.name) {
 			goEquiped.SetActive (true);
 		} else if (info.isOpen) {
 			goEquip.SetActive (true);

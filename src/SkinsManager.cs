@@ -9,6 +9,7 @@ public class SkinsManager : MonoBehaviour {
 
 	public string selectedWeapon;
 	public string selectedHelmet;
+	public string selectedBuster;
 
 	void Awake() {
 		instance = this;

@@ -254,6 +254,9 @@ public class JobTests {
 		Assert.Equal (50, CoinsManager.instance.countCoins);
 		Assert.True (bomb.isOpen);
 		Assert.Equal ("goEquip", Scene.Shown (s.busterCell));
+		SkinsManager.instance.selectedHelmet = "bomb";
+		s.busterCell.RefreshButton ();
+		Assert.Equal ("goEquip", Scene.Shown (s.busterCell));
 	}
 
 	[Fact]
