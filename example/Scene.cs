@@ -68,7 +68,7 @@ public class Scene {
 		};
 		s.helmets = new HelmetInfo[] {
 			new HelmetInfo { name = "cap", title = "Cap", description = "Light", iconSprite = blank, isOpen = true },
-			new HelmetInfo { name = "knight", title = "Knight", description = "Strong", iconSprite = blank, priceType = PriceType.Gold, price = 400 },
+			new HelmetInfo { name = "knight", title = "Knight", description = "Strong", iconSprite = blank, priceType = PriceType.Coins, price = 400 },
 			new HelmetInfo { name = "viking", title = "Viking", description = "Head hits {0}/{1}", iconSprite = blank, priceType = PriceType.HeadHits, price = 50 },
 		};
 		skins.selectedWeapon = "sword";

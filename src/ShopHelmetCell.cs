@@ -58,10 +58,10 @@ public class ShopHelmetCell : MonoBehaviour {
 			goEquiped.SetActive (true);
 		} else if (info.isOpen) {
 			goEquip.SetActive (true);
-		} else if (info.priceType == PriceType.Gold &&  CoinsManager.instance.countCoins >= info.price) {
+		} else if (info.priceType == PriceType.Coins &&  CoinsManager.instance.countCoins >= info.price) {
 			goBuy.SetActive (true);
 			textPrice1.text = "" + info.price;
-		} else if (info.priceType != PriceType.Gold) {
+		} else if (info.priceType != PriceType.Coins) {
 			goLocked.SetActive (true);
 		} else {
 			goNotMoney.SetActive (true);
