@@ -96,7 +96,7 @@ public static class Program {
 
 		Job ("11. Plus-coins popup");
 		PlusCoinsInGame popup = Object.Instantiate (s.prefabPlusCoins, s.canvas);
-		popup.SetVaue (10);
+		popup.SetValue (10);
 		Say (popup.textCoins.text);
 		Scene.Wait (1.6f);
 		Say ("popup there " + (bool)popup);

@@ -181,7 +181,7 @@ public class JobTests {
 	public void PlusCoinsPopupShowsAndGoes() {
 		Scene s = Scene.Build ();
 		PlusCoinsInGame popup = Object.Instantiate (s.prefabPlusCoins, s.canvas);
-		popup.SetVaue (10);
+		popup.SetValue (10);
 		Assert.Equal ("+10", popup.textCoins.text);
 		Scene.Wait (1.5f);
 		Assert.True (popup);
