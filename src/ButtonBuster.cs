@@ -42,7 +42,7 @@ public class ButtonBuster : MonoBehaviour {
 		}
 		// The buster is parented to the ragdoll player and placed at its origin, so it follows the
 		// player.
-		BaseBuster buster = (BaseBuster)Instantiate (info.prefab, GamePlayManager.instance.ragdollPlayer.transform);
+		BaseBuster buster = Instantiate (info.prefab, GamePlayManager.instance.ragdollPlayer.transform);
 		buster.transform.localPosition = Vector3.zero;
 		buster.Activate ();
 

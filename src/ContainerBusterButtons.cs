@@ -14,7 +14,7 @@ public class ContainerBusterButtons : MonoBehaviour {
 		foreach (BusterInfo info in SkinsManager.instance.busters) {
 			// Only open busters get a button, so closed ones leave no gap.
 			if (info.isOpen) {
-				ButtonBuster button = (ButtonBuster)Instantiate (prefabButtonBuster, transform);
+				ButtonBuster button = Instantiate (prefabButtonBuster, transform);
 				button.Refresh (info, delayShow);
 				RectTransform rt = button.GetComponent<RectTransform> ();
 				if (rt) {
