@@ -40,7 +40,6 @@ public class SmartCamera : MonoBehaviour {
 		StartCoroutine(OrthographicSizeToTime(duration, mainOrthoSize, beginAnchorPosition));
 	}
 	public void ToShop () {
-		CalculateAnchorPositionForShop(shopOrthoSize);
 		StartCoroutine(OrthographicSizeToTime(duration, shopOrthoSize, CalculateAnchorPositionForShop(shopOrthoSize)));
 	}
 	public void ToPlay () {
@@ -53,11 +52,11 @@ public class SmartCamera : MonoBehaviour {
 	/// </summary>
 	private void GoToAnchor () {
 		float ratio = (float) Screen.width / Screen.height;
-		float l = anchor.localPosition.x + (cam.orthographicSize * ratio);
+		float x = anchor.localPosition.x + (cam.orthographicSize * ratio);
 		float y = anchor.localPosition.y + cam.orthographicSize;
 		float z = transform.position.z;
 
-		transform.position = new Vector3(l, y, z);
+		transform.position = new Vector3(x, y, z);
 	}
 
 	/// <summary>
@@ -77,7 +76,6 @@ public class SmartCamera : MonoBehaviour {
 
 			currentTime += Time.deltaTime;
 			yield return null;
-			continue;
 		} while (currentTime <= time);
 		cam.orthographicSize = to;
 		anchor.position = needAnchorPos;
@@ -97,18 +95,18 @@ public class SmartCamera : MonoBehaviour {
 		float w = cam.orthographicSize * Screen.width / Screen.height;
 		float h = cam.orthographicSize;
 
-		float k = 12.0f;
-		float p = 3.0f;
-		float y = 5.0f;
-		float hy = 3.0f;
+		float leftInset = 12.0f;
+		float rightInset = 3.0f;
+		float topInset = 5.0f;
+		float bottomInset = 3.0f;
 		float botPlatform = -6.1f;
 
-		GamePlayManager.instance.SetBorders(-w + transform.position.x + k, w + transform.position.x - p, h + transform.position.y - y, botPlatform);
+		GamePlayManager.instance.SetBorders(-w + transform.position.x + leftInset, w + transform.position.x - rightInset, h + transform.position.y - topInset, botPlatform);
 
-		leftBot.position	= new Vector3(-w + transform.position.x + k, -h + transform.position.y + hy, 0.0f);
-		leftTop.position	= new Vector3(-w + transform.position.x + k, h + transform.position.y - y, 0.0f);
-		rightBot.position 	= new Vector3(w + transform.position.x - p, -h + transform.position.y + hy, 0.0f);
-		rightTop.position 	= new Vector3(w + transform.position.x - p, h + transform.position.y - y, 0.0f);
+		leftBot.position	= new Vector3(-w + transform.position.x + leftInset, -h + transform.position.y + bottomInset, 0.0f);
+		leftTop.position	= new Vector3(-w + transform.position.x + leftInset, h + transform.position.y - topInset, 0.0f);
+		rightBot.position 	= new Vector3(w + transform.position.x - rightInset, -h + transform.position.y + bottomInset, 0.0f);
+		rightTop.position 	= new Vector3(w + transform.position.x - rightInset, h + transform.position.y - topInset, 0.0f);
 	}
 
 	/// <summary>
@@ -120,13 +118,6 @@ public class SmartCamera : MonoBehaviour {
 		float h = orthoSize;
 		float zoomKoef = 2.75f;
 
-		Vector3 needAnchorPos = new Vector3(anchor.localPosition.x + (orthoSize * ratio), anchor.localPosition.y + orthoSize, transform.position.z);
-
-		float l = (w + needAnchorPos.x);
-		float y = (needAnchorPos.y);
-		l -= w * (0.45f) * 2;
-
-		float delta = l - target.position.x;
 		return new Vector3(target.position.x - 0.275f * w * 2, target.position.y + zoomKoef / 2 - h + 1.0f, anchor.position.z);
 	}
 }
