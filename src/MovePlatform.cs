@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class MovePlatform : MonoBehaviour {
 
-	private bool isMoved;
+	private bool isMoving;
 	private Vector3 toPos;
 
 	public TrailRenderer trailHorizontal;
@@ -29,7 +29,7 @@ public class MovePlatform : MonoBehaviour {
 	public void MoveTo (Vector3 fromPos1, Vector3 toPos1, bool isHorizontal) {
 		transform.position = fromPos1;
 		toPos = toPos1;
-		isMoved = true;
+		isMoving = true;
 
 		if ( isHorizontal ) {
 			trailVertical.gameObject.SetActive(false);
@@ -45,12 +45,12 @@ public class MovePlatform : MonoBehaviour {
 	}
 
 	private void Update () {
-		if ( isMoved ) {
+		if ( isMoving ) {
 
 			transform.position = Vector3.MoveTowards(transform.position, toPos, speed * Time.deltaTime);
 			// Arrival check within 0.1 units; both trails are hidden once the platform stops.
 			if ( Vector3.Distance(transform.position, toPos) < 0.1f ) {
-				isMoved = false;
+				isMoving = false;
 
 				if ( trailVertical ) {
 					trailVertical.gameObject.SetActive(false);
