@@ -13,14 +13,14 @@ public static class Program {
 		s = Scene.Build ();
 		Scene.Wait (0.1f);
 
-		Job ("1. Buster bar: a button per open buster");
+		Job ("Buster bar: a button per open buster");
 		Scene.Wait (2.2f);
 		ButtonBuster[] buttons = Object.FindObjectsOfType<ButtonBuster> ();
 		foreach (ButtonBuster b in buttons) {
 			Say (b.GetComponent<RectTransform> ().anchoredPosition);
 		}
 
-		Job ("2. Buster button: click, reload, whole again");
+		Job ("Buster button: click, reload, whole again");
 		buttons [0].Click ();
 		buttons [0].Click ();
 		BaseBuster[] busters = Object.FindObjectsOfType<BaseBuster> ();
@@ -30,20 +30,20 @@ public static class Program {
 		Scene.Wait (2.1f);
 		Say ("timer shown " + buttons [0].textTimer.gameObject.activeSelf + ", alpha " + buttons [0].imageBkg.color.a);
 
-		Job ("3. Rewarded-video button");
+		Job ("Rewarded-video button");
 		Say (Scene.Shown (s.videoReward));
 
-		Job ("4. Debug-only object");
+		Job ("Debug-only object");
 		Say ("debug panel shown: " + s.debugObject.gameObject.activeSelf);
 
-		Job ("5. Gift");
+		Job ("Gift");
 		Say (s.gift.timerForGiftText.text + " " + Scene.Shown (s.gift) + ", coins " + CoinsManager.instance.countCoins);
 		s.gift.ClickGift ();
 		Say (s.gift.timerForGiftText.text + " " + Scene.Shown (s.gift) + ", coins " + CoinsManager.instance.countCoins);
 		s.gift.ClickGift ();
 		Say ("clicked while not due: coins " + CoinsManager.instance.countCoins);
 
-		Job ("6. Falling coins");
+		Job ("Falling coins");
 		Say (Coins () + " coins falling");
 		Scene.Wait (4);
 		Say (Coins () + " coins after 4 s");
@@ -51,7 +51,7 @@ public static class Program {
 		Scene.Wait (0.1f);
 		Say (Coins () + " coins after AddedCoins(0)");
 
-		Job ("7. Game over");
+		Job ("Game over");
 		GamePlayManager.instance.score = 120;
 		s.gameOver.gameObject.SetActive (true);
 		s.gameOver.Refresh ();
@@ -68,14 +68,14 @@ public static class Program {
 		s.videoReward.gameObject.SetActive (true);
 		Say ("3 again, after the video: " + Scene.Shown (s.videoReward));
 
-		Job ("8. Enemy and 12. its shadow");
+		Job ("Enemy and its shadow");
 		s.enemy.MoveTo (new Vector3 (0, -5, 0), new Vector3 (4, -5, 0));
 		Scene.Wait (0.4f);
 		Say ("enemy " + s.enemy.transform.position + ", shadow " + Shadow ().position + ", RegisterShadow enabled " + s.shadowOwner.enabled);
 		Scene.Wait (1);
 		Say ("enemy " + s.enemy.transform.position + ", shadow " + Shadow ().position);
 
-		Job ("9. Platform");
+		Job ("Platform");
 		s.platform.MoveTo (Vector3.zero, new Vector3 (5, 0, 0), true);
 		Say ("trails: horizontal " + s.platform.trailHorizontal.gameObject.activeSelf + ", vertical " + s.platform.trailVertical.gameObject.activeSelf);
 		Scene.Wait (1.1f);
@@ -86,7 +86,7 @@ public static class Program {
 		Scene.Wait (3.1f);
 		Say ("platform there " + (bool)s.platform + ", spear there " + (bool)s.spear);
 
-		Job ("10. Unlock panel");
+		Job ("Unlock panel");
 		s.unlockPanel.UnlockItem (s.weapons [2]);
 		Say ("weapon icon " + s.unlockPanel.imageIconWeapon.gameObject.activeSelf + ": " + s.unlockPanel.textDescription.text);
 		s.unlockPanel.UnlockItem (s.helmets [0]);
@@ -94,14 +94,14 @@ public static class Program {
 		Engine.Press (KeyCode.M);
 		Scene.Wait (0.1f);
 
-		Job ("11. Plus-coins popup");
+		Job ("Plus-coins popup");
 		PlusCoinsInGame popup = Object.Instantiate (s.prefabPlusCoins, s.canvas);
 		popup.SetValue (10);
 		Say (popup.textCoins.text);
 		Scene.Wait (1.6f);
 		Say ("popup there " + (bool)popup);
 
-		Job ("13. Weapon shop cell");
+		Job ("Weapon shop cell");
 		foreach (WeaponInfo info in s.weapons) {
 			s.weaponCell.RefreshData (info);
 			Say (info.title + ": " + s.weaponCell.textDescription.text + " " + Cell (s.weaponCell));
@@ -112,7 +112,7 @@ public static class Program {
 		s.weaponCell.ClickBuyEquip ();
 		Say ("equipped Axe: " + Cell (s.weaponCell));
 
-		Job ("14. Helmet shop cell");
+		Job ("Helmet shop cell");
 		foreach (HelmetInfo info in s.helmets) {
 			s.helmetCell.RefreshData (info);
 			Say (info.title + ": " + s.helmetCell.textDescription.text + " " + Cell (s.helmetCell));
@@ -124,7 +124,7 @@ public static class Program {
 		s.helmetCell.ClickBuyEquip ();
 		Say ("bought and equipped Knight: " + Cell (s.helmetCell));
 
-		Job ("15. Buster shop cell");
+		Job ("Buster shop cell");
 		foreach (BusterInfo info in SkinsManager.instance.busters) {
 			s.busterCell.RefreshData (info);
 			Say (info.title + ": " + Cell (s.busterCell));
@@ -133,7 +133,7 @@ public static class Program {
 		s.busterCell.ClickBuyEquip ();
 		Say ("bought Bomb: " + Cell (s.busterCell));
 
-		Job ("16. Camera");
+		Job ("Camera");
 		Say ("start: " + View ());
 		foreach (Action move in new Action[] { s.smartCamera.ToShop, s.smartCamera.ToPlay, s.smartCamera.ToMain }) {
 			move ();
