@@ -66,7 +66,7 @@ public static class Program {
 		Say ("menu shown " + s.gameOver.gameObject.activeSelf + ", score " + GamePlayManager.instance.GetScore ());
 		s.videoReward.gameObject.SetActive (false);
 		s.videoReward.gameObject.SetActive (true);
-		Say ("3 again, after the video: " + Scene.Shown (s.videoReward));
+		Say ("rewarded-video button after the video: " + Scene.Shown (s.videoReward));
 
 		Job ("Enemy and its shadow");
 		s.enemy.MoveTo (new Vector3 (0, -5, 0), new Vector3 (4, -5, 0));
